@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+public class StoryController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		// After 11 seconds the loading screen loads even without input.
+		StartCoroutine (WaitAndPrint (11.0F));
+	}
+
+	//Update is called once per frame
+	void Update () {
+		// Space skips the wait; the coroutine may still fire later.
+		if(Input.GetKey(KeyCode.Space)) {
+			Application.LoadLevelAsync("LoadingScreen");
+		}
+	}
+
+	IEnumerator WaitAndPrint(float waitTime) { 
+		yield return new WaitForSeconds(waitTime);
+		Application.LoadLevelAsync("LoadingScreen");
+	}
+}
