@@ -35,8 +35,10 @@ public static class Host {
 	public static string Run (string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		int frames = 1;
-		if (words.Length > 0 && int.TryParse(words[0], out frames)) words = words[1..];
-		else frames = 1;
+		if (words.Length > 0 && int.TryParse(words[0], out int count)) {
+			frames = count;
+			words = words[1..];
+		}
 		Input.axes.Clear();
 		Input.keys.Clear();
 		foreach (string word in words) {
