@@ -117,7 +117,7 @@ public static class Host {
 		return placed.AddComponent<T>();
 	}
 
-	// Each player has a floor of its own; 300 runs 5 units a second, a jump rises about 2.
+	// Each player has a floor of its own; it runs 5 units a second, a jump rises about 2.
 	static dynamic Player<T> (string name, float floor) where T : MonoBehaviour, new() {
 		GameObject placed = Place(name, 0, floor);
 		placed.tag = "Player";
@@ -127,7 +127,7 @@ public static class Host {
 		dynamic player = placed.AddComponent<T>();
 		player.characterController = body;
 		player.animator = placed.AddComponent<Animator>();
-		player.run_speed = 300f;
+		player.run_speed = 5f;
 		player.allowedDistance = 8f;
 		player.jumpHeight = 25f;
 		player.gravity = 3f;

@@ -70,8 +70,6 @@ public class LowerPlayerController : MonoBehaviour {
 		Vector3 moveDirection = new Vector3(humanInputX,humanInputY*jumpHeight,0);
 		moveDirection *= run_speed;
 
-		moveDirection *= Time.deltaTime;
-
 
 		// Within allowedDistance of the partner the character moves freely, but vertical movement
 		// only when grounded.

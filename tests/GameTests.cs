@@ -56,6 +56,9 @@ public class GameTests {
 		Host.Run("30 Horizontal=1");
 		Assert.Equal(2.5f, At("Upper").x, 0.01f);
 		Assert.True(Find<Animator>("Upper").GetBool("RightRunning"));
+		// The same speed at half the frame rate.
+		for (int i = 0; i < 15; i++) SceneManager.Step(1 / 30f);
+		Assert.Equal(5f, At("Upper").x, 0.01f);
 	}
 
 	[Fact]
@@ -67,6 +70,9 @@ public class GameTests {
 		Assert.Equal(-2.5f, At("Lower").x, 0.01f);
 		Assert.True(Find<Animator>("Lower").GetBool("LeftRunning"));
 		Assert.False(Find<Animator>("Lower").GetBool("RightIdle"));
+		// The same speed at half the frame rate.
+		for (int i = 0; i < 15; i++) SceneManager.Step(1 / 30f);
+		Assert.Equal(-5f, At("Lower").x, 0.01f);
 	}
 
 	[Fact]
