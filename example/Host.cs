@@ -31,7 +31,8 @@ public static class Host {
 		SceneManager.LoadScene("Title");
 	}
 
-	// [N] Axis=value, key names and click=Method: clicks first, then N frames with that input held.
+	// [N] Axis=value, key names and click=Method: clicks first, then N frames with that input held;
+	// the keys go down anew in the first.
 	public static string Run (string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		int frames = 1;
@@ -41,6 +42,7 @@ public static class Host {
 		}
 		Input.axes.Clear();
 		Input.keys.Clear();
+		Input.keysBefore.Clear();
 		foreach (string word in words) {
 			string[] pair = word.Split('=');
 			if (pair.Length == 2 && pair[0] == "click") Click(pair[1]);

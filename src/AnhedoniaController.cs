@@ -13,7 +13,7 @@ public class AnhedoniaController : MonoBehaviour {
 	//Update is called once per frame
 	void Update () {
 		// Space skips the wait; the coroutine may still fire later.
-		if(Input.GetKey(KeyCode.Space)) {
+		if(Input.GetKeyDown(KeyCode.Space)) {
 			Application.LoadLevelAsync("StoryScene");
 		}
 	}

@@ -24,8 +24,9 @@ public class GameTests {
 		Assert.Equal(scene, Application.loadedLevelName);
 		Host.Run("12");
 		Assert.Equal(next, Application.loadedLevelName);
+		// Space held on into the next screen doesn't skip that one too.
 		Scene(scene);
-		Host.Run("Space");
+		Host.Run("2 Space");
 		Assert.Equal(next, Application.loadedLevelName);
 	}
 

@@ -54,9 +54,12 @@ namespace UnityEngine {
 	public static class Input {
 		public static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		// Held in the frame before; a key held in both frames isn't pressed down anew.
+		public static HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
 
 		public static float GetAxis (string axisName) { return axes.GetValueOrDefault(axisName); }
 		public static bool GetKey (KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown (KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
 	}
 
 	public static class Time {
@@ -236,6 +239,7 @@ namespace UnityEngine.SceneManagement {
 			}
 			foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
 				behaviour.Call("LateUpdate");
+			Input.keysBefore = new HashSet<KeyCode>(Input.keys);
 			if (pending != null) LoadScene(pending);
 		}
 
