@@ -9,17 +9,17 @@ public class PressBlockController : MonoBehaviour {
 	public float parentLower;
 	public float targetLower;
 
-	private Vector3 parentmovement;
-	private Vector3 targetmovement;
-	private Vector3 parentmovement2;
-	private Vector3 targetmovement2;
+	private Vector3 targetRaisedGoal;
+	private Vector3 parentRaisedGoal;
+	private Vector3 targetLoweredGoal;
+	private Vector3 parentLoweredGoal;
 
 	// Use this for initialization
 	void Start () {
-		parentmovement = new Vector3(target.transform.position.x,target.transform.position.y+targetRaise,target.transform.position.z);
-		targetmovement = new Vector3(parent.transform.position.x,parent.transform.position.y+parentRaise,parent.transform.position.z);
-		parentmovement2 = new Vector3(target.transform.position.x,target.transform.position.y-targetLower,target.transform.position.z);
-		targetmovement2 = new Vector3(parent.transform.position.x,parent.transform.position.y-parentLower,parent.transform.position.z);
+		targetRaisedGoal = new Vector3(target.transform.position.x,target.transform.position.y+targetRaise,target.transform.position.z);
+		parentRaisedGoal = new Vector3(parent.transform.position.x,parent.transform.position.y+parentRaise,parent.transform.position.z);
+		targetLoweredGoal = new Vector3(target.transform.position.x,target.transform.position.y-targetLower,target.transform.position.z);
+		parentLoweredGoal = new Vector3(parent.transform.position.x,parent.transform.position.y-parentLower,parent.transform.position.z);
 	}
 
 	/// <summary>
@@ -46,8 +46,8 @@ public class PressBlockController : MonoBehaviour {
 	void OnTriggerStay(Collider other) {
 		if(other.tag == "Player") {
 			notPressing = false;
-			target.transform.position = Vector3.MoveTowards(target.transform.position, parentmovement, 0.4f * Time.deltaTime);
-			parent.transform.position = Vector3.MoveTowards(parent.transform.position, targetmovement, 0.4f * Time.deltaTime);
+			target.transform.position = Vector3.MoveTowards(target.transform.position, targetRaisedGoal, 0.4f * Time.deltaTime);
+			parent.transform.position = Vector3.MoveTowards(parent.transform.position, parentRaisedGoal, 0.4f * Time.deltaTime);
 		}
 	}
 	// Update is called once per frame
@@ -55,8 +55,8 @@ public class PressBlockController : MonoBehaviour {
 		// Lowered goals sit below the start positions by targetLower and parentLower, so release
 		// can overshoot the origin.
 		if(notPressing) {
-			target.transform.position = Vector3.MoveTowards(target.transform.position, parentmovement2, 0.4f * Time.deltaTime);
-			parent.transform.position = Vector3.MoveTowards(parent.transform.position, targetmovement2, 0.4f * Time.deltaTime);
+			target.transform.position = Vector3.MoveTowards(target.transform.position, targetLoweredGoal, 0.4f * Time.deltaTime);
+			parent.transform.position = Vector3.MoveTowards(parent.transform.position, parentLoweredGoal, 0.4f * Time.deltaTime);
 		}
 	}
 }
