@@ -7,7 +7,7 @@ public class StoryController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// After 11 seconds the loading screen loads even without input.
-		StartCoroutine (WaitAndPrint (11.0F));
+		StartCoroutine (WaitAndLoad (11.0F));
 	}
 
 	//Update is called once per frame
@@ -18,7 +18,7 @@ public class StoryController : MonoBehaviour {
 		}
 	}
 
-	IEnumerator WaitAndPrint(float waitTime) { 
+	IEnumerator WaitAndLoad(float waitTime) { 
 		yield return new WaitForSeconds(waitTime);
 		Application.LoadLevelAsync("LoadingScreen");
 	}
