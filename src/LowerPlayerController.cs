@@ -5,7 +5,7 @@ public class LowerPlayerController : MonoBehaviour {
 	public float allowedDistance;
 	public float jumpHeight;
 	public float gravity;
-	public int stuff;
+	public int inputAngle;
 	public GameObject otherPlayer;
 	public CharacterController characterController;
 	public Animator animator;
@@ -29,7 +29,7 @@ public class LowerPlayerController : MonoBehaviour {
 		humanAngle = humanAngle < 0 ? humanAngle + 360 : humanAngle;
 
 
-		stuff = humanAngle;
+		inputAngle = humanAngle;
 
 		if(humanInputY != 0) {
 			// Any vertical input replays the sound each frame it is held.
