@@ -24,7 +24,7 @@ public class LowerPlayerController : MonoBehaviour {
 
 		// Input direction in whole degrees, floored; negative results are wrapped so (0,-1) gives
 		// -90, stored as 270.
-		int humanAngle = Mathf.FloorToInt(Mathf.Atan2(humanInputY,humanInputX)* 180 / 3.1415927F); 
+		int humanAngle = Mathf.FloorToInt(Mathf.Atan2(humanInputY,humanInputX)* 180 / Mathf.PI); 
 		//negative angle exponent. Make it positive. 
 		humanAngle = humanAngle < 0 ? humanAngle + 360 : humanAngle;
 
@@ -85,13 +85,13 @@ public class LowerPlayerController : MonoBehaviour {
 			if(transform.position.x > otherPlayer.transform.position.x && humanInputX <= 0) {
 				characterController.Move(new Vector3(moveDirection.x,0,moveDirection.z)*Time.deltaTime);
 			} else{
-				characterController.Move(new Vector3(0,0,0));
+				characterController.Move(Vector3.zero);
 			}
 			
 			if(transform.position.x < otherPlayer.transform.position.x && humanInputX >= 0) {
 				characterController.Move(new Vector3(moveDirection.x,0,moveDirection.z)*Time.deltaTime);
 			}else{
-				characterController.Move(new Vector3(0,0,0));
+				characterController.Move(Vector3.zero);
 			}
 		}
 		//CharacterController falls very slowly naturally

@@ -14,6 +14,8 @@ namespace UnityEngine {
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
+		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator * (Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
@@ -35,6 +37,8 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float PI = MathF.PI;
+
 		public static int FloorToInt (float f) { return (int)MathF.Floor(f); }
 		public static float Atan2 (float y, float x) { return MathF.Atan2(y, x); }
 		public static float Abs (float f) { return MathF.Abs(f); }
