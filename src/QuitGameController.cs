@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class QuitGameController : MonoBehaviour {
 
-	public QuitGameController() {}
-
 	public void QuitGame() {
 		// Application.Quit has no effect in the editor.
 		Application.Quit();

@@ -3,8 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class StartGameController : MonoBehaviour {
 
-	public StartGameController() {}
-
 	public void StartGame(string levelName) {
 		// Resets time first, since the pause menu may have left timeScale at 0.
 		Time.timeScale = 1;
