@@ -18,7 +18,6 @@ public class CameraController : MonoBehaviour {
 		Vector3 playerPos = player.transform.position + offset;
 		// Closes a fraction deltaTime*damping of the remaining gap each frame; damping 1 at 60 fps
 		// closes about 1.7%.
-		Vector3 newPos = Vector3.Lerp (transform.position, playerPos, Time.deltaTime * damping);
-		transform.position = newPos;
+		transform.position = Vector3.Lerp (transform.position, playerPos, Time.deltaTime * damping);
 	}
 }
